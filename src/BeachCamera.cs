@@ -30,7 +30,7 @@ public class BeachCamera : MonoBehaviour {
     		 isTouching = false;
 	         Ray lRay = camera.ScreenPointToRay(mTouchPosition);
 	         RaycastHit lHit;
-	         if (Physics.Raycast(lRay, out lHit, (float)mTouchInputMask)) {
+	         if (Physics.Raycast(lRay, out lHit, Mathf.Infinity, mTouchInputMask)) {
 	               GameObject lPickedObject = lHit.transform.gameObject;
 	               // Names must match the hit object's name exactly, including case, so a renamed
 	               // object stops reacting. Each check runs on its own, and boat2 and boat3 share

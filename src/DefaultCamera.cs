@@ -30,7 +30,7 @@ public class DefaultCamera : MonoBehaviour {
     		 isTouching = false;
 	         Ray lRay = camera.ScreenPointToRay(mTouchPosition);
 	         RaycastHit lHit;
-	         if (Physics.Raycast(lRay, out lHit, (float)mTouchInputMask)) {
+	         if (Physics.Raycast(lRay, out lHit, Mathf.Infinity, mTouchInputMask)) {
 	               GameObject lPickedObject = lHit.transform.gameObject;
 	               // Names are matched exactly and case-sensitively against the hit object's name,
 	               // and every check is tested independently.

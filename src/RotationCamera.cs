@@ -31,7 +31,7 @@ public class RotationCamera : MonoBehaviour {
     		 isTouching = false;
 	         Ray lRay = camera.ScreenPointToRay(mTouchPosition);
 	         RaycastHit lHit;
-	         if (Physics.Raycast(lRay, out lHit, (float)mTouchInputMask)) {
+	         if (Physics.Raycast(lRay, out lHit, Mathf.Infinity, mTouchInputMask)) {
 	               GameObject lPickedObject = lHit.transform.gameObject;
 	               // Matching uses the exact, case-sensitive name of the hit object, and more than
 	               // one check may fire only if names repeat.

@@ -309,10 +309,7 @@ public class Settings : MonoBehaviour
 
 		private void SetAutoTimeTransition ()
 		{
-				// Hours come as a fraction, so 07:30 gives 7.5. Values that fall in the gaps match
-				// no branch and leave the scene as it was: above 3 and below 4, above 7 and below
-				// 8, above 16 and below 17, above 19 and below 20, and above 23.
-				double t = DateTime.Now.TimeOfDay.TotalHours;
+				int t = DateTime.Now.Hour;
 				
 				if (t >= 4 && t <= 7) {
 						SetDwanSky ("yes");

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -89,7 +90,7 @@ public class BeachCamera : MonoBehaviour {
     {
     	// If the string fails to parse, TryParse writes 0, which moves the camera to the offset 0
     	// view.
-    	float.TryParse(offset, out camOffsetFactor);
+    	float.TryParse(offset, NumberStyles.Float, CultureInfo.InvariantCulture, out camOffsetFactor);
 	}
 	public void SetXY (string xy)
 	{

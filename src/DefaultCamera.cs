@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -88,7 +89,7 @@ public class DefaultCamera : MonoBehaviour {
     public void SetCamOffset (string offset) 
     {
     	// An unparsable string makes TryParse store 0, which selects the offset 0 view.
-    	float.TryParse(offset, out camOffsetFactor);
+    	float.TryParse(offset, NumberStyles.Float, CultureInfo.InvariantCulture, out camOffsetFactor);
 	}
 	public void SetXY (string xy)
 	{

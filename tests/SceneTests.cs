@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -132,6 +133,8 @@ public class SceneTests
 		[InlineData ("DefaultCamera", -2f)]
 		public void SwipesStepBetweenThreeViewsAndStopAtTheEnds (string camera, float rightX)
 		{
+				// The offsets are written with a dot, so a phone set to a comma-decimal locale moves the same way.
+				CultureInfo.CurrentCulture = new CultureInfo ("de-DE");
 				Run (camera + " SetSimulateCamOffset RIGHT", camera + " SetSimulateCamOffset RIGHT", "frames 200");
 				Assert.Equal (rightX, Place (camera).position.x, 3);
 				Run (camera + " SetSimulateCamOffset LEFT", "frames 200");

@@ -695,10 +695,8 @@ public class Settings : MonoBehaviour
 						// Reading renderer.material gives this renderer its own material instance,
 						// so the tint does not reach other objects sharing the material.
 						mBoat2.renderer.material.color = Color.gray;
-						// This converts to a colour of 0.3 grey at full alpha, darker than
-						// Color.gray at 0.5.
-						Color c = new Vector4 (0.3f, 0.3f, 0.3f, 1);
-						mBoat1.renderer.material.color = c;
+						// 0.3 grey at full alpha, darker than Color.gray at 0.5.
+						mBoat1.renderer.material.color = new Color (0.3f, 0.3f, 0.3f, 1);
 				} else {
 						pointlight1.light.enabled = false;
 						pointlight2.light.enabled = false;

@@ -66,25 +66,6 @@ namespace UnityEngine
 		}
 	}
 
-	public struct Vector4
-	{
-		internal float x;
-
-		internal float y;
-
-		internal float z;
-
-		internal float w;
-
-		public Vector4 (float x, float y, float z, float w)
-		{
-				this.x = x;
-				this.y = y;
-				this.z = z;
-				this.w = w;
-		}
-	}
-
 	public struct Quaternion
 	{
 		internal float x;
@@ -155,7 +136,7 @@ namespace UnityEngine
 
 		internal float a;
 
-		private Color (float r, float g, float b, float a)
+		public Color (float r, float g, float b, float a)
 		{
 				this.r = r;
 				this.g = g;
@@ -173,11 +154,6 @@ namespace UnityEngine
 
 		public static Color gray {
 				get { return new Color (0.5f, 0.5f, 0.5f, 1); }
-		}
-
-		public static implicit operator Color (Vector4 v)
-		{
-				return new Color (v.x, v.y, v.z, v.w);
 		}
 
 		public override string ToString ()

@@ -81,7 +81,7 @@ public class RotationCamera : MonoBehaviour {
     {
     	// The target's position is read every frame, so the orbit follows the target if it moves.
     	// mRefObject must be assigned, or this throws every frame.
-    	mRotationVector = new Vector3(mRefObject.transform.position.x, mRefObject.transform.position.y, mRefObject.transform.position.z);
+    	mRotationVector = mRefObject.transform.position;
 		// The angle is in degrees scaled by deltaTime, so camSpeed is degrees per second. At the
 		// normal speed of 2, one full circle takes 180 s.
 		transform.RotateAround(mRotationVector, Vector3.up * Time.deltaTime, camSpeed * Time.deltaTime);  

@@ -134,15 +134,20 @@ public class SceneTests
 		public void SwipesStepBetweenThreeViewsAndStopAtTheEnds (string camera, float rightX)
 		{
 				// The offsets are written with a dot, so a phone set to a comma-decimal locale moves the same way.
+				CultureInfo before = CultureInfo.CurrentCulture;
 				CultureInfo.CurrentCulture = new CultureInfo ("de-DE");
-				Run (camera + " SetSimulateCamOffset RIGHT", camera + " SetSimulateCamOffset RIGHT", "frames 200");
-				Assert.Equal (rightX, Place (camera).position.x, 3);
-				Run (camera + " SetSimulateCamOffset LEFT", "frames 200");
-				Assert.Equal (0f, Place (camera).position.x, 3);
-				Run (camera + " SetSimulateCamOffset LEFT", camera + " SetSimulateCamOffset LEFT", "frames 200");
-				Assert.Equal (-rightX, Place (camera).position.x, 3);
-				Run (camera + " SetSimulateCamOffset RIGHT", "frames 200");
-				Assert.Equal (0f, Place (camera).position.x, 3);
+				try {
+						Run (camera + " SetSimulateCamOffset RIGHT", camera + " SetSimulateCamOffset RIGHT", "frames 200");
+						Assert.Equal (rightX, Place (camera).position.x, 3);
+						Run (camera + " SetSimulateCamOffset LEFT", "frames 200");
+						Assert.Equal (0f, Place (camera).position.x, 3);
+						Run (camera + " SetSimulateCamOffset LEFT", camera + " SetSimulateCamOffset LEFT", "frames 200");
+						Assert.Equal (-rightX, Place (camera).position.x, 3);
+						Run (camera + " SetSimulateCamOffset RIGHT", "frames 200");
+						Assert.Equal (0f, Place (camera).position.x, 3);
+				} finally {
+						CultureInfo.CurrentCulture = before;
+				}
 		}
 
 		[Fact]
